@@ -1,0 +1,60 @@
+using CSharpFunctionalExtensions;
+using JetBrains.Annotations;
+using NLog;
+using SyncClientUpdater.Serialization.Installation;
+using ConfigFileSuffix = SyncClientUpdater.Feed.Suffix;
+using ConfigDirectoryAbsolute = SyncClientUpdater.FilePathing.AbsoluteDirectory;
+
+namespace SyncClientUpdater.Config;
+
+class OverrideConfig
+{
+    static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+
+    protected OverrideConfig(
+        Maybe<ConfigDirectoryAbsolute> fileSystemFeedDirectory,
+        Maybe<ConfigFileSuffix> channelSuffixOverride,
+        bool isDevMode = false)
+    {
+        FileSystemFeedDirectory = fileSystemFeedDirectory;
+        ChannelSuffixOverride = channelSuffixOverride;
+        IsDevMode = isDevMode;
+    }
+
+    /// <summary>
+    /// Each access builds a new instance with no feed directory, no channel override and dev mode
+    /// off.
+    /// </summary>
+    public static OverrideConfig Null => new NullOverrideConfig();
+    public Maybe<ConfigDirectoryAbsolute> FileSystemFeedDirectory { get; }
+    public Maybe<ConfigFileSuffix> ChannelSuffixOverride { get; }
+    public bool IsDevMode { get; }
+
+    public OverrideConfigDto ToDto()
+    {
+        OverrideConfigDto overrideConfigDto = new()
+        {
+            IsDevMode = IsDevMode
+        };
+
+        // An empty override leaves the matching DTO field as OverrideConfigDto initialises it
+        // instead of writing a value.
+        if (FileSystemFeedDirectory.HasValue)
+            overrideConfigDto.FileSystemFeedDirectory = FileSystemFeedDirectory.GetValueOrThrow();
+
+        // The suffix is stored in its string form.
+        if (ChannelSuffixOverride.HasValue)
+            overrideConfigDto.ChannelSuffixOverride = ChannelSuffixOverride.GetValueOrThrow().ToString();
+
+        return overrideConfigDto;
+    }
+}
+
+class NullOverrideConfig : OverrideConfig
+{
+    public NullOverrideConfig()
+        : base(Maybe.None, Maybe.None)
+    {
+        // no op
+    }
+}

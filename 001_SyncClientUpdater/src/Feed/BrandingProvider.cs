@@ -1,0 +1,20 @@
+using CSharpFunctionalExtensions;
+using Name = System.String;
+
+namespace SyncClientUpdater.Feed;
+
+class BrandingProvider : IBrandingProvider
+{
+    public Maybe<BrandShortName> GetBranding(Name? assemblyName)
+    {
+        if(assemblyName == null) return Maybe<BrandShortName>.None;
+
+        // Case-insensitive prefix match on the brand's value; any other name yields None.
+        if(!assemblyName.StartsWith(BrandShortName.IXTETOR.Value, StringComparison.OrdinalIgnoreCase))
+        {
+            return Maybe<BrandShortName>.None;
+        }
+
+        return BrandShortName.IXTETOR;
+    }
+}

@@ -1,0 +1,34 @@
+using System.IO;
+
+using Vogen;
+
+
+namespace SyncClientUpdater.FilePathing;
+
+[ValueObject<string>]
+partial struct FileName {
+
+    /// <summary>
+    /// Ordinal, case-sensitive comparison, so "SETUP.EXE" is not reported as executable.
+    /// </summary>
+    public bool IsExecutable => Extension == ".exe";
+    /// <summary>
+    /// Covers a default instance, whose value is never set or validated.
+    /// </summary>
+    public string Extension => Path.GetExtension( _value ?? String.Empty );
+
+
+    static Validation Validate (string value) {
+        if (value == null) {
+            return Validation.Invalid("File name cannot be null.");
+        }
+        if (value.Length == 0) {
+            return Validation.Invalid("File name cannot be empty.");
+        }
+        if (value.Trim().Length == 0) {
+            return Validation.Invalid("File name cannot be white space.");
+        }
+        return Validation.Ok;
+    }
+
+}

@@ -1,0 +1,28 @@
+using SyncClientUpdater.FilePathing;
+
+
+namespace SyncClientUpdater.FileSystem;
+
+internal class KeyDirectoriesFactory : IKeyDirectoriesFactory {
+
+    public KeyDirectoriesFactory (
+        IFileSystem fileSystem
+    )
+    {
+        this.fileSystem = fileSystem;
+    }
+
+    /// <summary>
+    /// Prepare runs before returning, so callers never receive directories that skipped
+    /// preparation.
+    /// </summary>
+    public IKeyDirectories CreateAndPrepare (AbsoluteDirectory installationRoot) {
+        KeyDirectories newKeyDirectories = new KeyDirectories(installationRoot);
+        newKeyDirectories.Prepare(fileSystem);
+        return newKeyDirectories;
+    }
+
+
+    IFileSystem fileSystem;
+
+}
