@@ -27,7 +27,8 @@ public static class ContainerRegistrationExtensions
         serviceCollection.AddSingleton<IKeyDirectoriesFactory, KeyDirectoriesFactory>();
         serviceCollection.AddSingleton<IVersionConfigProvider, VersionConfigProvider>();
         serviceCollection.AddSingleton<IDirectoryCleanupProcessor, DirectoryCleanupProcessor>();
-        serviceCollection.AddSingleton<IFeedFactory, HttpFeedFactory>();
+        serviceCollection.AddSingleton<IFeedFactory, FileFirstFeedFactory>();
+        serviceCollection.AddSingleton<IHttpFeedFactory, HttpFeedFactory>();
         serviceCollection.AddSingleton<IInstallationUpdaterFactory, InstallationUpdaterFactory>();
         serviceCollection.AddSingleton<IBrandingProvider, BrandingProvider>();
         serviceCollection.AddSingleton<IFeedHttpClientFactory, FeedHttpClientFactory>();

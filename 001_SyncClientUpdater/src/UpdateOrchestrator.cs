@@ -1,3 +1,4 @@
+using CSharpFunctionalExtensions;
 using NLog;
 using SyncClientUpdater.Canary;
 using SyncClientUpdater.Config;
@@ -5,7 +6,6 @@ using SyncClientUpdater.DirectoryLock;
 using SyncClientUpdater.Feed;
 using SyncClientUpdater.FileSystem;
 using SyncClientUpdater.Install;
-using SyncClientUpdater.Shared;
 using SyncClientUpdater.Telemetry;
 using Path = System.IO.Path;
 

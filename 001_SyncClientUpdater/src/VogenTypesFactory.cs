@@ -3,6 +3,10 @@ using System.Text.Json.Serialization;
 using SyncClientUpdater.Feed;
 using SyncClientUpdater.FilePathing;
 using SyncClientUpdater.TaskScheduling;
+using Vogen;
+
+// The hand-written factory below replaces the one Vogen would generate under the same name.
+[assembly: VogenDefaults(systemTextJsonConverterFactoryGeneration: SystemTextJsonConverterFactoryGeneration.Omit)]
 
 namespace SyncClientUpdater;
 

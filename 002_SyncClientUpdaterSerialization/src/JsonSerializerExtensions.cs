@@ -22,27 +22,27 @@ namespace SyncClientUpdater.Serialization
         /// Passed options replace these defaults wholesale rather than merging, so they must set
         /// naming and null handling themselves.
         /// </summary>
-        public static T Deserialize<T>(string value, JsonSerializerOptions options = null)
+        public static T Deserialize<T>(this string value, JsonSerializerOptions options = null)
         {
             return JsonSerializer.Deserialize<T>(value, options ?? DefaultOptions);
         }
 
-        public static T Deserialize<T>(Stream stream, JsonSerializerOptions options = null)
+        public static T Deserialize<T>(this Stream stream, JsonSerializerOptions options = null)
         {
             return JsonSerializer.Deserialize<T>(stream, options ?? DefaultOptions);
         }
 
-        public static ValueTask<T> DeserializeAsync<T>(Stream stream, JsonSerializerOptions options = null, CancellationToken cancellationToken = default(CancellationToken))
+        public static ValueTask<T> DeserializeAsync<T>(this Stream stream, JsonSerializerOptions options = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             return JsonSerializer.DeserializeAsync<T>(stream, options ?? DefaultOptions, cancellationToken);
         }
 
-        public static Task SerializeAsync<T>(Stream stream, T value, JsonSerializerOptions options = null, CancellationToken cancellationToken = default)
+        public static Task SerializeAsync<T>(this Stream stream, T value, JsonSerializerOptions options = null, CancellationToken cancellationToken = default)
         {
             return JsonSerializer.SerializeAsync<T>(stream, value, options ?? DefaultOptions, cancellationToken);
         }
 
-        public static string Serialize<T>(T value, JsonSerializerOptions options = null)
+        public static string Serialize<T>(this T value, JsonSerializerOptions options = null)
         {
             return JsonSerializer.Serialize<T>(value, options ?? DefaultOptions);
         }

@@ -30,6 +30,29 @@ class OverrideConfig
     public Maybe<ConfigFileSuffix> ChannelSuffixOverride { get; }
     public bool IsDevMode { get; }
 
+    /// <summary>
+    /// An absent or blank feed directory and an absent suffix give None; a value that does not bind
+    /// is logged and left out.
+    /// </summary>
+    public static OverrideConfig From(OverrideConfigDto dto)
+    {
+        var fileSystemFeedDirectory = string.IsNullOrWhiteSpace(dto.FileSystemFeedDirectory)
+            ? Maybe<ConfigDirectoryAbsolute>.None
+            : Bind(() => ConfigDirectoryAbsolute.FromPath(dto.FileSystemFeedDirectory), nameof(dto.FileSystemFeedDirectory));
+        var channelSuffixOverride = dto.ChannelSuffixOverride is null
+            ? Maybe<ConfigFileSuffix>.None
+            : Bind(() => ConfigFileSuffix.From(dto.ChannelSuffixOverride), nameof(dto.ChannelSuffixOverride));
+
+        return new OverrideConfig(fileSystemFeedDirectory, channelSuffixOverride, dto.IsDevMode);
+    }
+
+    static Maybe<T> Bind<T>(Func<T> bind, string name)
+    {
+        return Result.Try(bind, exception => exception.Message)
+            .TapError(error => Logger.Warn("Override config value {Name} is left out: {Error}", name, error))
+            .Match(Maybe.From, _ => Maybe<T>.None);
+    }
+
     public OverrideConfigDto ToDto()
     {
         OverrideConfigDto overrideConfigDto = new()

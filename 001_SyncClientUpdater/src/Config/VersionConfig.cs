@@ -32,6 +32,22 @@ public partial class VersionConfig
     /// </summary>
     public static VersionConfig Default => new DefaultVersionConfig();
 
+    /// <summary>
+    /// A missing or unparseable installed version is logged and gives <see cref="Default"/>.
+    /// </summary>
+    public static VersionConfig From(VersionConfigDto dto)
+    {
+        try
+        {
+            return new VersionConfig(VersionParser.InformativeParse(dto.InstalledVersion));
+        }
+        catch (Exception exception) when (exception is ArgumentException or FormatException or OverflowException)
+        {
+            Logger.Warn(exception, "Installed version could not be read, assuming the default version.");
+            return Default;
+        }
+    }
+
     public VersionConfigDto ToDto()
     {
         return new VersionConfigDto

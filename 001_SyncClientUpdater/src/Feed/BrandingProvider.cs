@@ -10,11 +10,11 @@ class BrandingProvider : IBrandingProvider
         if(assemblyName == null) return Maybe<BrandShortName>.None;
 
         // Case-insensitive prefix match on the brand's value; any other name yields None.
-        if(!assemblyName.StartsWith(BrandShortName.IXTETOR.Value, StringComparison.OrdinalIgnoreCase))
+        if(!assemblyName.StartsWith(BrandShortName.EDA.Value, StringComparison.OrdinalIgnoreCase))
         {
             return Maybe<BrandShortName>.None;
         }
 
-        return BrandShortName.IXTETOR;
+        return BrandShortName.EDA;
     }
 }

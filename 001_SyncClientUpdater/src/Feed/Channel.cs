@@ -81,6 +81,14 @@ internal partial class Channel : IEquatable<Channel>
         return baseChannel;
     }
 
+    /// <summary>
+    /// The brand followed by "-", or nothing for an unbranded channel.
+    /// </summary>
+    private string GetOptionalBrandShortNameSegment()
+    {
+        return _brandShortName.Map(brandShortName => $"{brandShortName}-").GetValueOrDefault(string.Empty);
+    }
+
     private string GetOptionalSuffixSegment()
     {
         if (_suffix != Suffix.None)
@@ -88,6 +96,15 @@ internal partial class Channel : IEquatable<Channel>
             return $"-{_suffix}";
         }
         return string.Empty;
+    }
+
+    public bool Equals(Channel? other)
+    {
+        return other is not null
+               && App == other.App
+               && _brandShortName == other._brandShortName
+               && _architecture == other._architecture
+               && _suffix == other._suffix;
     }
 
     public override bool Equals(object? obj)

@@ -4,12 +4,6 @@ using NLog;
 
 namespace SyncClientUpdater.Feed;
 
-public interface IHttpClientWrapper
-{
-    Task<HttpResponseMessage> SendAsync(HttpRequestMessage requestMessage);
-}
-
-
 internal abstract class HttpClientWrapper : IHttpClientWrapper
 {
     private static readonly Logger Logger = LogManager.GetCurrentClassLogger();

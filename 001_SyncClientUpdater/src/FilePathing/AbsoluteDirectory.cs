@@ -1,4 +1,6 @@
 using System;
+using CSharpFunctionalExtensions;
+using SyncClientUpdater.FileSystem;
 
 namespace SyncClientUpdater.FilePathing
 {
@@ -33,6 +35,20 @@ namespace SyncClientUpdater.FilePathing
                 // and a non-file scheme such as an http URI.
                 throw new FilePathBindingException(path, typeof(AbsoluteDirectory), e);
             }
+        }
+
+        /// <summary>
+        /// Binds the path and creates the folder; a failure names the description.
+        /// </summary>
+        public static Result<AbsoluteDirectory> Create(IFileSystem fileSystem, string path, string description)
+        {
+            return Result.Try(() =>
+                {
+                    var directory = FromPath(path);
+                    fileSystem.CreateIfNotExists(directory);
+                    return directory;
+                },
+                exception => $"Failed to create the {description} '{path}': {exception.Message}");
         }
 
         public static FilePath operator +(AbsoluteDirectory left, FileName right) =>

@@ -5,7 +5,7 @@ using Vogen;
 
 namespace SyncClientUpdater.FilePathing;
 
-[ValueObject<string>]
+[ValueObject<string>(fromPrimitiveCasting: CastOperator.Implicit)]
 partial struct FileName {
 
     /// <summary>

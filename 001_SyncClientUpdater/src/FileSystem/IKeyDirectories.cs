@@ -12,4 +12,8 @@ internal interface IKeyDirectories
     RelativeDirectory Packages { get; }
     RelativeDirectory NewPackage { get; }
     RelativeDirectory CurrentPackage { get; }
+    /// <summary>
+    /// The override config entry that names a file-system feed for this installation.
+    /// </summary>
+    OverrideKey OverrideKey { get; }
 }

@@ -27,5 +27,7 @@ namespace SyncClientUpdater.FileSystem
         public RelativeDirectory NewPackage { get; }
 
         public RelativeDirectory CurrentPackage { get; }
+
+        public OverrideKey OverrideKey => OverrideKey.FileSystemFeedDirectory;
     }
 }

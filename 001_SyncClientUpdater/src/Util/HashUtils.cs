@@ -4,7 +4,7 @@ namespace SyncClientUpdater.Util;
 
 internal static class HashUtils
 {
-    public static string GetSHA256HexString(string s)
+    public static string GetSHA256HexString(this string s)
     {
         return GetSHA256HexString(System.Text.Encoding.UTF8.GetBytes(s));
     }

@@ -9,7 +9,7 @@ public static class MappingUtils
     /// Lazy: each contract is mapped only when the result sequence is enumerated. Every failure is
     /// tagged with the item's zero-based position.
     /// </summary>
-    public static IEnumerable<Result<TModel>> Map<TModel, TContract>(IEnumerable<TContract> contracts,
+    public static IEnumerable<Result<TModel>> Map<TModel, TContract>(this IEnumerable<TContract> contracts,
         Func<TContract, Result<TModel>> mapper)
     {
         foreach (var (item, idx) in contracts.Select((item, idx) => (item, idx)))

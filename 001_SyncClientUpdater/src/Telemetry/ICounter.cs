@@ -1,0 +1,8 @@
+namespace SyncClientUpdater.Telemetry;
+
+public interface ICounter
+{
+    string Name { get; }
+
+    void Increment();
+}
