@@ -98,11 +98,13 @@ internal sealed class TestInstallation : IDisposable
         return services.BuildServiceProvider();
     }
 
-    public async Task UpdateClient(HttpMessageHandler? handler = null)
+    public Task UpdateClient(HttpMessageHandler? handler = null) =>
+        Update([new UpdateCandidate(AbsoluteDirectory.FromPath(ClientRoot), AppIdentifier.Default_Client)], handler);
+
+    public async Task Update(IEnumerable<UpdateCandidate> updateCandidates, HttpMessageHandler? handler = null)
     {
         await using var services = BuildServices(handler);
-        await services.GetRequiredService<UpdateOrchestrator>()
-            .Run([new UpdateCandidate(AbsoluteDirectory.FromPath(ClientRoot), AppIdentifier.Default_Client)]);
+        await services.GetRequiredService<UpdateOrchestrator>().Run(updateCandidates);
     }
 
     public void Dispose() => Directory.Delete(Root, true);
