@@ -97,6 +97,19 @@ public class FeedTests : IDisposable
     }
 
     [Fact]
+    public void TheChannelFileNameCarriesTheBrandAndTheSuffix()
+    {
+        var brand = new BrandingProvider().GetBranding("EDA.SyncClientUpdater").GetValueOrThrow();
+        var branded = Channel.GetBaseChannel(AppIdentifier.Default_Updater).WithSuffix(Suffix.From("beta")).WithBrandShortName(brand);
+
+        Assert.Equal("updater-eda-releases-v1.win_x64-beta.json", branded.ToChannelMetadataFileName());
+        Assert.Equal("updater-releases-v1.win_x64.json", Channel.GetBaseChannel(AppIdentifier.Default_Updater).ToChannelMetadataFileName());
+        Assert.Equal(branded, Channel.GetBaseChannel(AppIdentifier.Default_Updater).WithBrandShortName(brand).WithSuffix(Suffix.From("beta")));
+        Assert.NotEqual(branded, Channel.GetBaseChannel(AppIdentifier.Default_Updater).WithSuffix(Suffix.From("beta")));
+        Assert.True(new BrandingProvider().GetBranding("SyncClientUpdater").HasNoValue);
+    }
+
+    [Fact]
     public async Task InvalidChannelMetadataFailsNamingEachError()
     {
         var release = new { packages = new[] { new { type = "full", fileName = "c.zip", checksum = new string('A', 64), sizeInBytes = 1 } },

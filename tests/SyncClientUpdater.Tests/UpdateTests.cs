@@ -58,10 +58,11 @@ public class UpdateTests : IDisposable
     }
 
     [Fact]
-    public async Task SoftDeletedFilesOfAnEarlierRunAreDeleted()
+    public async Task SoftDeletedFilesOfAnEarlierRunAreDeletedAndAnUnreadableVersionMeansAFullInstall()
     {
         InstallVersionOne();
-        Directory.CreateDirectory(_installation.ClientRoot);
+        Directory.CreateDirectory(Path.Combine(_installation.ClientRoot, "config"));
+        File.WriteAllText(ClientFile("config/version.json"), """{"installedVersion": "not a version"}""");
         File.WriteAllText(ClientFile("app.dll.old"), "");
         File.WriteAllText(ClientFile("app.dll.old3"), "");
         File.WriteAllText(ClientFile("app.dll.older"), "");
@@ -71,6 +72,7 @@ public class UpdateTests : IDisposable
         Assert.False(File.Exists(ClientFile("app.dll.old")));
         Assert.False(File.Exists(ClientFile("app.dll.old3")));
         Assert.True(File.Exists(ClientFile("app.dll.older")));
+        Assert.Equal("1.0.0.0", _installation.ReadInstalledVersion(_installation.ClientRoot));
     }
 
     [Fact]
