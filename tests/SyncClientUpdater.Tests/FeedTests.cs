@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.Json;
+using SyncClientUpdater.Canary;
 using SyncClientUpdater.Feed;
 using SyncClientUpdater.FilePathing;
 using SyncClientUpdater.FileSystem;
@@ -94,6 +95,8 @@ public class FeedTests : IDisposable
 
         Assert.Equal("1.0.0.0", InstalledVersion);
         Assert.Empty(handler.Requests);
+        var missingFolder = AbsoluteDirectory.FromPath(Path.Combine(_installation.Root, "missing"));
+        Assert.Empty(await new HostsProvider(new HostsFileConfig(missingFolder)).GetHosts());
     }
 
     [Fact]

@@ -40,21 +40,29 @@ public class UpdateTests : IDisposable
     }
 
     [Theory]
-    [InlineData("#!/bin/sh\nexit 3\n", null)]
-    [InlineData(Script, "0000000000000000000000000000000000000000000000000000000000000000")]
-    public async Task FailedUpdateLeavesTheOldFilesAndVersion(string script, string? packageChecksum)
+    [InlineData("#!/bin/sh\nexit 3\n", null, false)]
+    [InlineData(Script, "0000000000000000000000000000000000000000000000000000000000000000", false)]
+    [InlineData(Script, null, true)]
+    public async Task FailedUpdateLeavesTheOldFilesAndVersion(string script, string? packageChecksum, bool versionFileOnAFullDisk)
     {
         InstallVersionOne();
         await _installation.UpdateClient();
         _installation.AddRelease("client", "2.0.0.0", new() { ["app.dll"] = "two", ["setup.exe"] = script },
             runOnInstall: "setup.exe", checksumOverride: packageChecksum);
+        if (versionFileOnAFullDisk)
+        {
+            // Every write to /dev/full fails with "No space left on device".
+            File.Delete(ClientFile("config/version.json"));
+            File.CreateSymbolicLink(ClientFile("config/version.json"), "/dev/full");
+        }
 
         var exception = await Assert.ThrowsAsync<UpdateRoutineException>(() => _installation.UpdateClient());
 
         Assert.Equal(ExitCode.UpdateRoutineFailed, ExitCodeUtils.GetExitCode(exception));
         Assert.Equal("one", File.ReadAllText(ClientFile("app.dll")));
         Assert.False(File.Exists(ClientFile("setup.exe")));
-        Assert.Equal("1.0.0.0", _installation.ReadInstalledVersion(_installation.ClientRoot));
+        if (!versionFileOnAFullDisk)
+            Assert.Equal("1.0.0.0", _installation.ReadInstalledVersion(_installation.ClientRoot));
     }
 
     [Fact]

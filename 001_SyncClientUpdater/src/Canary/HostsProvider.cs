@@ -20,7 +20,8 @@ internal class HostsProvider : IHostsProvider
 
     public async Task<IEnumerable<string>> GetHosts()
     {
-        // Returns every distinct host in the hosts file. A missing file gives an empty result.
+        // Returns every distinct host in the hosts file. A missing file or folder gives an empty
+        // result.
         using var _ = ActivitySourceCache.ActivitySource.StartActivity("Read hosts file");
 
         try
@@ -48,7 +49,7 @@ internal class HostsProvider : IHostsProvider
             }
             return hosts;
         }
-        catch (FileNotFoundException)
+        catch (Exception ex) when (ex is FileNotFoundException or DirectoryNotFoundException)
         {
             return Enumerable.Empty<string>();
         }

@@ -92,9 +92,8 @@ internal class FileSystemFeed : IFeed
         var workspaceDestinationPackageFileName = _keyDirectories.NewPackageAbsoluteDirectory() + packageFileName;
         // CreateDirectory does nothing if the directory exists, but it must run before the copy.
         Directory.CreateDirectory(_keyDirectories.NewPackageAbsoluteDirectory());
-        // Without overwrite, an existing package at the destination throws an exception instead of
-        // returning a failed Result.
-        File.Copy(sourcePackagePath, workspaceDestinationPackageFileName);
+        // A package left at the destination, e.g. by an earlier try, is overwritten.
+        File.Copy(sourcePackagePath, workspaceDestinationPackageFileName, overwrite: true);
 
         return Task.FromResult(Package.From(workspaceDestinationPackageFileName, release, _fileSystem));
     }

@@ -32,7 +32,7 @@ namespace SyncClientUpdater.Feed
             return global::Vogen.Validation.Ok;
         }
 
-        [global::System.Text.RegularExpressions.GeneratedRegex("^[A-Fa-f0-9]{64}$")]
+        [global::System.Text.RegularExpressions.GeneratedRegex(@"^[A-Fa-f0-9]{64}\z")]
         private static partial global::System.Text.RegularExpressions.Regex Sha256HashLookAlikeRegex();
 
         /// <summary>

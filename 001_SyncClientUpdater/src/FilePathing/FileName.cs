@@ -9,9 +9,9 @@ namespace SyncClientUpdater.FilePathing;
 partial struct FileName {
 
     /// <summary>
-    /// Ordinal, case-sensitive comparison, so "SETUP.EXE" is not reported as executable.
+    /// Case-insensitive, as extensions are on Windows, so "SETUP.EXE" is executable too.
     /// </summary>
-    public bool IsExecutable => Extension == ".exe";
+    public bool IsExecutable => string.Equals(Extension, ".exe", StringComparison.OrdinalIgnoreCase);
     /// <summary>
     /// Covers a default instance, whose value is never set or validated.
     /// </summary>

@@ -71,9 +71,17 @@ internal class WindowsPostInstallTaskRunner : IPostInstallTaskRunner
         process.BeginErrorReadLine();
         using var cancellationTokenSource = new CancellationTokenSource();
         cancellationTokenSource.CancelAfter(CANCEL_TASK_AFTER_MS);
-        // If the timeout fires, the wait throws OperationCanceledException, which the caller turns
-        // into a failed update.
-        await process.WaitForExitAsync(cancellationTokenSource.Token);
+        // If the timeout fires, the script is killed and the wait's OperationCanceledException is
+        // rethrown, which the caller turns into a failed update.
+        try
+        {
+            await process.WaitForExitAsync(cancellationTokenSource.Token);
+        }
+        catch (OperationCanceledException)
+        {
+            process.Kill(entireProcessTree: true);
+            throw;
+        }
 
         if (process.ExitCode != 0)
             throw new PostInstallTaskFailedException(pathToExecutable, process.ExitCode);
