@@ -46,7 +46,8 @@ internal class InstallationUpdater : IInstallationUpdater
             // Order matters: download and verify, extract and verify, swap files and run the
             // script, then persist. MapTry turns exceptions, including a script timeout, into a
             // failure that keeps the stack trace; TapTry does so for a failed version write. A
-            // failure at any step before TapError reverts the recorded file moves. The steps after it run only on success.
+            // failure at any step before TapError reverts the recorded file moves. The steps
+            // after it run only on success.
             var maybeReplacedAssets = await (await GetPackage(latestRelease))
                 .Bind(GetAssets)
                 .MapTry(async assets =>
