@@ -1,9 +1,9 @@
 using CSharpFunctionalExtensions;
 using JetBrains.Annotations;
 using NLog;
+using SyncClientUpdater.Feed;
+using SyncClientUpdater.FilePathing;
 using SyncClientUpdater.Serialization.Installation;
-using ConfigFileSuffix = SyncClientUpdater.Feed.Suffix;
-using ConfigDirectoryAbsolute = SyncClientUpdater.FilePathing.AbsoluteDirectory;
 
 namespace SyncClientUpdater.Config;
 
@@ -12,8 +12,8 @@ class OverrideConfig
     static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
     protected OverrideConfig(
-        Maybe<ConfigDirectoryAbsolute> fileSystemFeedDirectory,
-        Maybe<ConfigFileSuffix> channelSuffixOverride,
+        Maybe<AbsoluteDirectory> fileSystemFeedDirectory,
+        Maybe<Suffix> channelSuffixOverride,
         bool isDevMode = false)
     {
         FileSystemFeedDirectory = fileSystemFeedDirectory;
@@ -26,8 +26,8 @@ class OverrideConfig
     /// off.
     /// </summary>
     public static OverrideConfig Null => new NullOverrideConfig();
-    public Maybe<ConfigDirectoryAbsolute> FileSystemFeedDirectory { get; }
-    public Maybe<ConfigFileSuffix> ChannelSuffixOverride { get; }
+    public Maybe<AbsoluteDirectory> FileSystemFeedDirectory { get; }
+    public Maybe<Suffix> ChannelSuffixOverride { get; }
     public bool IsDevMode { get; }
 
     /// <summary>
@@ -37,11 +37,11 @@ class OverrideConfig
     public static OverrideConfig From(OverrideConfigDto dto)
     {
         var fileSystemFeedDirectory = string.IsNullOrWhiteSpace(dto.FileSystemFeedDirectory)
-            ? Maybe<ConfigDirectoryAbsolute>.None
-            : Bind(() => ConfigDirectoryAbsolute.FromPath(dto.FileSystemFeedDirectory), nameof(dto.FileSystemFeedDirectory));
+            ? Maybe<AbsoluteDirectory>.None
+            : Bind(() => AbsoluteDirectory.FromPath(dto.FileSystemFeedDirectory), nameof(dto.FileSystemFeedDirectory));
         var channelSuffixOverride = dto.ChannelSuffixOverride is null
-            ? Maybe<ConfigFileSuffix>.None
-            : Bind(() => ConfigFileSuffix.From(dto.ChannelSuffixOverride), nameof(dto.ChannelSuffixOverride));
+            ? Maybe<Suffix>.None
+            : Bind(() => Suffix.From(dto.ChannelSuffixOverride), nameof(dto.ChannelSuffixOverride));
 
         return new OverrideConfig(fileSystemFeedDirectory, channelSuffixOverride, dto.IsDevMode);
     }

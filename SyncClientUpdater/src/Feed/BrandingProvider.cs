@@ -1,11 +1,10 @@
 using CSharpFunctionalExtensions;
-using Name = System.String;
 
 namespace SyncClientUpdater.Feed;
 
 class BrandingProvider : IBrandingProvider
 {
-    public Maybe<BrandShortName> GetBranding(Name? assemblyName)
+    public Maybe<BrandShortName> GetBranding(string? assemblyName)
     {
         if(assemblyName == null) return Maybe<BrandShortName>.None;
 

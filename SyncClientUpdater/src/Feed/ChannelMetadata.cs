@@ -1,7 +1,6 @@
 using CSharpFunctionalExtensions;
+using SyncClientUpdater.Serialization.Feed;
 using SyncClientUpdater.Util;
-
-using Seriali = SyncClientUpdater.Serialization.Feed;
 
 namespace SyncClientUpdater.Feed;
 
@@ -19,7 +18,7 @@ internal class ChannelMetadata
 
     public IEnumerable<Release> Releases { get; }
 
-    public static Result<ChannelMetadata> FromDto(Seriali.ChannelMetadataDto dto)
+    public static Result<ChannelMetadata> FromDto(ChannelMetadataDto dto)
     {
         if (dto == null)
         {
@@ -30,7 +29,7 @@ internal class ChannelMetadata
 
         if (mappedResults.All(mappingResult => mappingResult.IsSuccess))
         {
-            return new ChannelMetadata(mappedResults.Select(rmr => rmr.Value));
+            return new ChannelMetadata(mappedResults.Select(mappingResult => mappingResult.Value));
         }
 
         var error = mappedResults.Combine(Environment.NewLine);
@@ -40,7 +39,7 @@ internal class ChannelMetadata
     public Maybe<Release> GetReleaseByVersion(Version version)
     {
         // Throws if several releases share the version; FromDto rejects duplicates.
-        return Releases.SingleOrDefault(Releases => Releases.Version == version).AsMaybe();
+        return Releases.SingleOrDefault(release => release.Version == version).AsMaybe();
     }
 
     public Release GetLatestRelease()
@@ -48,7 +47,7 @@ internal class ChannelMetadata
         return Releases.OrderByDescending(r => r.Version).First();
     }
 
-    private static IEnumerable<Result<Release>> MapReleases(IEnumerable<Seriali.ReleaseDto>? dtos)
+    private static IEnumerable<Result<Release>> MapReleases(IEnumerable<ReleaseDto>? dtos)
     {
         // Yields one failure instead of nothing, so FromDto fails rather than the constructor
         // throwing on empty.
