@@ -23,7 +23,7 @@ internal class OverrideConfigProvider : IOverrideConfigProvider
 
             try
             {
-                using var overrideConfigFileStream = File.OpenRead((string)configPath);
+                using var overrideConfigFileStream = File.OpenRead(configPath);
 
                 // Unparseable JSON or a JSON null falls back to OverrideConfig.Null instead of
                 // throwing.

@@ -23,18 +23,13 @@ internal class VersionConfigProvider : IVersionConfigProvider
             // still propagates.
             using var versionConfigFileStream = File.OpenRead(versionConfigPath);
             // Unreadable JSON, a null result or a failing From all fall back to the default
-            // version instead of throwing.
-            var configResult = 
-                Result.Try(
-                        () => versionConfigFileStream.Deserialize<VersionConfigDto>() ??
-                               throw new ArgumentException(
-                                   "Deserialization into VersionConfigDto resulted in null."))
-                    .Map(VersionConfig.From)
-                    .OnFailureCompensate(() => (Result<VersionConfig>)VersionConfig.Default);
-
-            // Value cannot throw here because the compensation above turns every failure into a
-            // success.
-            return configResult.Value;
+            // version instead of throwing, so Value below cannot throw.
+            return Result.Try(
+                    () => versionConfigFileStream.Deserialize<VersionConfigDto>() ??
+                           throw new ArgumentException(
+                               "Deserialization into VersionConfigDto resulted in null."))
+                .Map(VersionConfig.From)
+                .OnFailureCompensate(() => VersionConfig.Default).Value;
         }
         catch (FileNotFoundException)
         {

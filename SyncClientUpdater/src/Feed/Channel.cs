@@ -73,12 +73,7 @@ internal partial class Channel : IEquatable<Channel>
     public static Channel GetBaseChannel(AppIdentifier appIdentifier)
     {
         // The base channel is always win_x64, with no brand and no suffix.
-        Channel? baseChannel = new Channel(appIdentifier, Architecture.From("win_x64"), Suffix.None);
-        if (baseChannel == null)
-        {
-            throw new InvalidProgramException("Unable to determine base channel.");
-        }
-        return baseChannel;
+        return new Channel(appIdentifier, Architecture.From("win_x64"), Suffix.None);
     }
 
     /// <summary>

@@ -32,7 +32,6 @@ internal abstract class HttpClientWrapper : IHttpClientWrapper
     public async Task<HttpResponseMessage> SendAsync(HttpRequestMessage requestMessage)
     {
         // Sends the HTTP request and returns the response.
-        var response = await HttpClient.SendAsync(requestMessage); 
-        return response;
+        return await HttpClient.SendAsync(requestMessage);
     }
 }

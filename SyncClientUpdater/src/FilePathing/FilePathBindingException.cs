@@ -48,11 +48,9 @@ namespace SyncClientUpdater.FilePathing
                 var quotedPath = FilePathString is null ? "NULL" : $"'{FilePathString}'";
                 var context = Context is null ? string.Empty : $" (for {Context.Name})";
 
-                var dynamicBasedOnIsFileValue = string.Empty;
-
                 // For example: "FilePathString '/a' (for RelativeDirectory) - Rooted relative path
                 // is not supported."
-                return $"{nameof(FilePathString)} {quotedPath}{context} - {base.Message}{dynamicBasedOnIsFileValue}";
+                return $"{nameof(FilePathString)} {quotedPath}{context} - {base.Message}";
             }
         }
 

@@ -30,8 +30,7 @@ internal class FileMoveJournal : IEnumerable<FileMoveRecord>
     {
         // Newest first, so each move is undone before any earlier one. The list is a snapshot of
         // unreverted records taken now.
-        var nonRevertedRecords = this._records.Reverse().Where(record => !record.IsReverted).ToList();
-        return nonRevertedRecords;
+        return this._records.Reverse().Where(record => !record.IsReverted).ToList();
     }
 
     IEnumerator IEnumerable.GetEnumerator()

@@ -36,7 +36,7 @@ internal class Installation : IInstallation
 
         // Falls back when the installed version is missing from the channel or its files fail
         // verification.
-        var currentAssets = channelMetadata.GetReleaseByVersion(versionConfig.InstalledVersion)
+        return channelMetadata.GetReleaseByVersion(versionConfig.InstalledVersion)
             .Map(matchingRelease =>
                 new AssetCollection(keyDirectories.InstallationRoot, matchingRelease.Manifest, fileSystem))
             .Map(currentAssets => new Installation(versionConfig, currentAssets))
@@ -45,8 +45,6 @@ internal class Installation : IInstallation
             .TapError(() => { Logger.Info("Initial or invalid installation detected."); })
             .GetValueOrDefault(() => AssumeInitialOrInvalidInstallation(keyDirectories.InstallationRoot, fileSystem,
                 channelMetadata.GetLatestRelease()));
-
-        return currentAssets;
     }
 
     /// <summary>

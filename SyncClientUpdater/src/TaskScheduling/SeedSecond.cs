@@ -27,13 +27,13 @@ namespace SyncClientUpdater.TaskScheduling
         System.ISpanFormattable,
         System.IUtf8SpanFormattable
     {
-        private const int MinValue = ((int)1);
-        private const int MaxValue = ((int)(59));
+        private const int MinValue = 1;
+        private const int MaxValue = 59;
         private readonly bool _isInitialized;
         private readonly int _value;
-        private static Vogen.Validation Validate(int value) => value < MinValue || value > MaxValue ? Vogen.Validation.Invalid($"{"SeedSecond"} must be in the range " + MinValue + " to " + MaxValue + " (inclusive).") : Vogen.Validation.Ok;
+        private static Vogen.Validation Validate(int value) => value < MinValue || value > MaxValue ? Vogen.Validation.Invalid($"{nameof(SeedSecond)} must be in the range " + MinValue + " to " + MaxValue + " (inclusive).") : Vogen.Validation.Ok;
 
-        public static SeedSecond Generate() => (SeedSecond)Random.Shared.Next(1, 59 + 1);
+        public static SeedSecond Generate() => (SeedSecond)Random.Shared.Next(MinValue, MaxValue + 1);
         public readonly int Value
         {
             [MethodImpl(MethodImplOptions.AggressiveInlining)]

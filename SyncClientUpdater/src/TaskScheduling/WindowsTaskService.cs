@@ -50,7 +50,7 @@ internal class WindowsTaskService : IWindowsTaskService
         };
         taskDefinition.Triggers.Add(trigger);
 
-        var action = new ExecAction((string)executablePath);
+        var action = new ExecAction(executablePath);
         taskDefinition.Actions.Add(action);
 
         // CreateOrUpdate overwrites an existing registration at this path instead of failing. A

@@ -16,7 +16,7 @@ internal static class VersionParser
         {
             return Version.Parse(versionString);
         }
-        catch (ArgumentOutOfRangeException _)
+        catch (ArgumentOutOfRangeException)
         {
             throw new ArgumentOutOfRangeException(
                 $"'{versionString}' contains at least one component that is less than zero.");
