@@ -52,7 +52,7 @@ internal class ManifestLine
         Result<(RelativeDirectory relativeDirectory, FileName fileName)> fileRelativePathResult =
             string.IsNullOrEmpty(dto.FileRelativePath)
                 ? Result.Failure<(RelativeDirectory relativeDirectory, FileName fileName)>("File relative path cannot be null or empty.")
-                : Result.Try(deconstruct, ExceptionFormatter.IncludeTrace);
+                : Result.Try(DeconstructFileRelativePath, ExceptionFormatter.IncludeTrace);
 
         Result<Sha256Checksum> checksumResult = Result.Try(() => Sha256Checksum.From(dto.Checksum));
         Result<FileSizeBytes> sizeInBytesResult = Result.Try(() => FileSizeBytes.From(dto.SizeInBytes));
@@ -70,7 +70,7 @@ internal class ManifestLine
         return Result.Failure<ManifestLine>(combined.Error);
 
 
-        (RelativeDirectory relativeDirectory, FileName fileName) deconstruct()
+        (RelativeDirectory relativeDirectory, FileName fileName) DeconstructFileRelativePath()
         {
             return FilePath.Deconstruct(dto.FileRelativePath);
         }

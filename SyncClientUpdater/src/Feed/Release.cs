@@ -119,15 +119,15 @@ class Release
             yield break;
         }
 
-            var seenPackageTypes = new HashSet<PackageType>();
+        var seenPackageTypes = new HashSet<PackageType>();
 
-            foreach (var mappingResult in dtos.Map(PackageMetadata.FromDto))
-            {
-                // The first package of a type is kept; any later one with the same type fails.
-                yield return mappingResult.Bind(metadata => seenPackageTypes.Add(metadata.Type)
-                                                          ? metadata
-                                                          : Result.Failure<PackageMetadata>($"Package type '{metadata.Type}' already exists in this release."));
-            }
+        foreach (var mappingResult in dtos.Map(PackageMetadata.FromDto))
+        {
+            // The first package of a type is kept; any later one with the same type fails.
+            yield return mappingResult.Bind(metadata => seenPackageTypes.Add(metadata.Type)
+                                                      ? metadata
+                                                      : Result.Failure<PackageMetadata>($"Package type '{metadata.Type}' already exists in this release."));
+        }
     }
 
     static IEnumerable<Result<ManifestLine>> MapManifest(IEnumerable<ManifestLineDto>? dtos)

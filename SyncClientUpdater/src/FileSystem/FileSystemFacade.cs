@@ -97,13 +97,13 @@ internal class FileSystemFacade : IFileSystem
     /// </summary>
     public void RevertAllFileMoves()
     {
-        foreach (var command in this.FileMoveJournal.GetRevertSequence())
+        foreach (var record in this.FileMoveJournal.GetRevertSequence())
         {
             // Source and destination swap to move the file back.
-            var sourceFilePath = command.DestinationFilePath;
-            var destinationFilePath = command.SourceFilePath;
+            var sourceFilePath = record.DestinationFilePath;
+            var destinationFilePath = record.SourceFilePath;
             MoveFile(sourcePath: sourceFilePath, destinationPath: destinationFilePath);
-            command.MarkReverted();
+            record.MarkReverted();
         }
     }
 

@@ -9,7 +9,7 @@ internal class KeyDirectoriesFactory : IKeyDirectoriesFactory {
         IFileSystem fileSystem
     )
     {
-        this.fileSystem = fileSystem;
+        _fileSystem = fileSystem;
     }
 
     /// <summary>
@@ -18,11 +18,11 @@ internal class KeyDirectoriesFactory : IKeyDirectoriesFactory {
     /// </summary>
     public IKeyDirectories CreateAndPrepare (AbsoluteDirectory installationRoot) {
         KeyDirectories newKeyDirectories = new KeyDirectories(installationRoot);
-        newKeyDirectories.Prepare(fileSystem);
+        newKeyDirectories.Prepare(_fileSystem);
         return newKeyDirectories;
     }
 
 
-    IFileSystem fileSystem;
+    IFileSystem _fileSystem;
 
 }

@@ -8,20 +8,20 @@ public sealed class OpenTelemetryActivity : IActivity
     /// Nullable because the source may hand out null when nothing is listening. Every member then
     /// becomes a no-op.
     /// </summary>
-    private readonly Activity? _startActivity;
+    private readonly Activity? _activity;
 
-    public OpenTelemetryActivity(Activity startActivity)
+    public OpenTelemetryActivity(Activity activity)
     {
-        _startActivity = startActivity;
+        _activity = activity;
     }
 
     public void Dispose()
     {
-        _startActivity?.Dispose();
+        _activity?.Dispose();
     }
 
     public void SetTag(string key, string value)
     {
-        _startActivity?.SetTag(key, value);
+        _activity?.SetTag(key, value);
     }
 }
