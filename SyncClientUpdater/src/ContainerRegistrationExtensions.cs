@@ -40,10 +40,10 @@ public static class ContainerRegistrationExtensions
         // The hosts configuration is read from the parent of the updater's own directory.
         // Program.CreateUpdateCandidates uses that same directory as the client installation root.
         var installerApplicationRoot = AbsoluteDirectory.FromPath(AppContext.BaseDirectory);
-        var hostsFilePath = installerApplicationRoot.Append(RelativeDirectory.FromPath(".."));
+        var hostsFileDirectory = installerApplicationRoot.Append(RelativeDirectory.FromPath(".."));
         // This instance is built at registration time, so the hosts path is fixed when the
         // container is built.
-        serviceCollection.AddSingleton<IHostsProvider>(new HostsProvider(new HostsFileConfig(hostsFilePath)));
+        serviceCollection.AddSingleton<IHostsProvider>(new HostsProvider(new HostsFileConfig(hostsFileDirectory)));
         serviceCollection.AddSingleton<IChannelSuffixProviderFactory, ChannelSuffixProviderFactory>();
 
         serviceCollection.AddSingleton<IPostInstallTaskRunner, WindowsPostInstallTaskRunner>();

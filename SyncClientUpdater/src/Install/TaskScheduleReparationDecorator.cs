@@ -8,13 +8,13 @@ namespace SyncClientUpdater.Install;
 
 internal class TaskScheduleReparationDecorator : IInstallationUpdater
 {
-    private readonly TaskSchedulePostInstallationUpdater _taskSchedulerPostInstallationUpdater;
+    private readonly TaskSchedulePostInstallationUpdater _taskSchedulePostInstallationUpdater;
     private readonly InstallationUpdater _installationUpdater;
 
-    public TaskScheduleReparationDecorator(TaskSchedulePostInstallationUpdater taskSchedulerPostInstallationUpdater,
+    public TaskScheduleReparationDecorator(TaskSchedulePostInstallationUpdater taskSchedulePostInstallationUpdater,
         InstallationUpdater installationUpdater)
     {
-        _taskSchedulerPostInstallationUpdater = taskSchedulerPostInstallationUpdater;
+        _taskSchedulePostInstallationUpdater = taskSchedulePostInstallationUpdater;
         _installationUpdater = installationUpdater;
     }
 
@@ -26,6 +26,6 @@ internal class TaskScheduleReparationDecorator : IInstallationUpdater
         // Runs only when the update succeeded and actually installed new assets.
         return _installationUpdater.Update(channelMetadata).Tap(maybeNewAssets =>
             maybeNewAssets.Execute(newAssets =>
-                _taskSchedulerPostInstallationUpdater.UpdateIfRequired(currentExecutablePath, newAssets)));
+                _taskSchedulePostInstallationUpdater.UpdateIfRequired(currentExecutablePath, newAssets)));
     }
 }
